@@ -12,7 +12,7 @@ namespace UnityEngine
     public class Texture2D : Object
     {
         public int width, height;
-        public TextureFormat format = TextureFormat.RGBA32;
+        public TextureFormat format;
         private bool mipChain;
         // Rows from the bottom up, as in Unity.
         internal Color[] pixels;
