@@ -72,14 +72,19 @@ public class Scene
     private void printCulture()
     {
         Dictionary<Color, char> symbols = new Dictionary<Color, char> { [new Color(0, 0, 0)] = '.' };
+        Dictionary<Sprite, char> read = new Dictionary<Sprite, char>();
         Console.WriteLine(screen(sprite =>
         {
-            Color color = sprite.texture.GetPixels()[0];
-            if (!symbols.ContainsKey(color))
+            if (!read.ContainsKey(sprite))
             {
-                symbols[color] = letters[symbols.Count - 1];
+                Color color = sprite.texture.GetPixels()[0];
+                if (!symbols.ContainsKey(color))
+                {
+                    symbols[color] = letters[symbols.Count - 1];
+                }
+                read[sprite] = symbols[color];
             }
-            return symbols[color];
+            return read[sprite];
         }));
         Console.WriteLine($"{symbols.Count - 1} culture colours shown ('.' no culture)");
     }
