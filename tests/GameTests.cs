@@ -28,8 +28,8 @@ public class GameTests : IClassFixture<Scene>
         Assert.Equal(23 * 11, inner.Length);
         foreach (Region region in inner)
         {
-            Assert.Equal(6, region.nghs.Count);
-            Assert.All(region.nghs, n => Assert.InRange(new Vector2(at(n).x - at(region).x, at(n).y - at(region).y).sqrMagnitude, 0.4f, 0.49f));
+            Assert.Equal(6, region.neighbors.Count);
+            Assert.All(region.neighbors, n => Assert.InRange(new Vector2(at(n).x - at(region).x, at(n).y - at(region).y).sqrMagnitude, 0.4f, 0.49f));
         }
 
         Assert.All(Map.regions.Where(r => r.biome.habitability > 0), r => Assert.NotNull(r.culture));

@@ -50,31 +50,31 @@ public class Map
         {
             for (uint i = 0; i < height; i++)
             {
-                temp[j, i].nghs.Add(temp[(j + width - 1) % width, i]);
-                temp[j, i].nghs.Add(temp[(j + width + 1) % width, i]);
+                temp[j, i].neighbors.Add(temp[(j + width - 1) % width, i]);
+                temp[j, i].neighbors.Add(temp[(j + width + 1) % width, i]);
                 if (j % 2 == 0)
                 {
                     if (i >= 1)
                     {
-                        temp[j, i].nghs.Add(temp[(j + width - 1) % width, i - 1]);
-                        temp[j, i].nghs.Add(temp[(j + width + 1) % width, i - 1]);
+                        temp[j, i].neighbors.Add(temp[(j + width - 1) % width, i - 1]);
+                        temp[j, i].neighbors.Add(temp[(j + width + 1) % width, i - 1]);
                     }
                 }
                 else
                 {
                     if (i < height - 1)
                     {
-                        temp[j, i].nghs.Add(temp[(j + width - 1) % width, i + 1]);
-                        temp[j, i].nghs.Add(temp[(j + width + 1) % width, i + 1]);
+                        temp[j, i].neighbors.Add(temp[(j + width - 1) % width, i + 1]);
+                        temp[j, i].neighbors.Add(temp[(j + width + 1) % width, i + 1]);
                     }
                 }
                 if (i >= 1)
                 {
-                    temp[j, i].nghs.Add(temp[j, i - 1]);
+                    temp[j, i].neighbors.Add(temp[j, i - 1]);
                 }
                 if (i < height - 1)
                 {
-                    temp[j, i].nghs.Add(temp[j, i + 1]);
+                    temp[j, i].neighbors.Add(temp[j, i + 1]);
                 }
             }
         }

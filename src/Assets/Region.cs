@@ -5,7 +5,7 @@ public class Region : MonoBehaviour
 {
     public Biome biome;
     private uint w, h;
-    public HashSet<Region> nghs = new HashSet<Region>();
+    public HashSet<Region> neighbors = new HashSet<Region>();
     public float altitude = 0;
     public float temperature = 0;
     public float humidity = 0;

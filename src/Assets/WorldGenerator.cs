@@ -33,7 +33,7 @@ public class WorldGenerator
         {
             if (region.culture != null)
             {
-                foreach (Region other in region.nghs)
+                foreach (Region other in region.neighbors)
                 {
                     if (other.culture == null && (Helper.getRandom() < 0.05f * other.biome.habitability))
                     {
