@@ -13,31 +13,31 @@ public class Map
     {
         Helper.perlinCoeff = new Vector2(2f, 2f);
 
-        Region[,] temp = new Region[width, height];
+        Region[,] grid = new Region[width, height];
         Vector3 camPos = new Vector3();
 
         for (uint j = 0; j < width; j++)
         {
             for (uint i = 0; i < height; i++)
             {
-                float f = ((j % 2 != 0) ? Region.height / 2f : 0f);
-                Vector3 pos = new Vector3(j * Region.compressedWidth, i * Region.height + f, 0);
-                Region obj2 = GameObject.Instantiate(Controller.regionTemplate, pos, Quaternion.identity).GetComponent<Region>();
+                float columnOffset = ((j % 2 != 0) ? Region.height / 2f : 0f);
+                Vector3 pos = new Vector3(j * Region.compressedWidth, i * Region.height + columnOffset, 0);
+                Region region = GameObject.Instantiate(Controller.regionTemplate, pos, Quaternion.identity).GetComponent<Region>();
 
-                obj2.altitude = Helper.getPerlinValue(j / (float)width, i / (float)height, altitudePerlinOffset);
+                region.altitude = Helper.getPerlinValue(j / (float)width, i / (float)height, altitudePerlinOffset);
 
-                float proximityToPole = (float)i / (float)(height - 1);
+                float proximityToPole = i / (float)(height - 1);
                 float temperaturePerlin = Helper.getPerlinValue(j / (float)width, i / (float)height, temperaturePerlinOffset);
-                obj2.temperature = Mathf.Clamp01(-Mathf.Pow(proximityToPole * 2f - 1f, 2f) + 1f + temperaturePerlin * 0.3f);
+                region.temperature = Mathf.Clamp01(-Mathf.Pow(proximityToPole * 2f - 1f, 2f) + 1f + temperaturePerlin * 0.3f);
 
-                obj2.humidity = Helper.getPerlinValue(j / (float)width, i / (float)height, humidityPerlinOffset);
-                obj2.assignBiome();
+                region.humidity = Helper.getPerlinValue(j / (float)width, i / (float)height, humidityPerlinOffset);
+                region.assignBiome();
 
-                obj2.updateSprite(Controller.MapMode.Terrain);
+                region.updateSprite(Controller.MapMode.Terrain);
 
-                regions.Add(obj2);
-                temp[j, i] = obj2;
-                obj2.setPos(j, i);
+                regions.Add(region);
+                grid[j, i] = region;
+                region.setPos(j, i);
 
                 camPos += pos;
             }
@@ -50,31 +50,31 @@ public class Map
         {
             for (uint i = 0; i < height; i++)
             {
-                temp[j, i].neighbors.Add(temp[(j + width - 1) % width, i]);
-                temp[j, i].neighbors.Add(temp[(j + width + 1) % width, i]);
+                grid[j, i].neighbors.Add(grid[(j + width - 1) % width, i]);
+                grid[j, i].neighbors.Add(grid[(j + width + 1) % width, i]);
                 if (j % 2 == 0)
                 {
                     if (i >= 1)
                     {
-                        temp[j, i].neighbors.Add(temp[(j + width - 1) % width, i - 1]);
-                        temp[j, i].neighbors.Add(temp[(j + width + 1) % width, i - 1]);
+                        grid[j, i].neighbors.Add(grid[(j + width - 1) % width, i - 1]);
+                        grid[j, i].neighbors.Add(grid[(j + width + 1) % width, i - 1]);
                     }
                 }
                 else
                 {
                     if (i < height - 1)
                     {
-                        temp[j, i].neighbors.Add(temp[(j + width - 1) % width, i + 1]);
-                        temp[j, i].neighbors.Add(temp[(j + width + 1) % width, i + 1]);
+                        grid[j, i].neighbors.Add(grid[(j + width - 1) % width, i + 1]);
+                        grid[j, i].neighbors.Add(grid[(j + width + 1) % width, i + 1]);
                     }
                 }
                 if (i >= 1)
                 {
-                    temp[j, i].neighbors.Add(temp[j, i - 1]);
+                    grid[j, i].neighbors.Add(grid[j, i - 1]);
                 }
                 if (i < height - 1)
                 {
-                    temp[j, i].neighbors.Add(temp[j, i + 1]);
+                    grid[j, i].neighbors.Add(grid[j, i + 1]);
                 }
             }
         }
