@@ -25,10 +25,10 @@ public class Helper
 
         if (File.Exists(file))
         {
-            Texture2D Tex2D = new Texture2D(2, 2);
-            if (Tex2D.LoadImage(File.ReadAllBytes(file)))
+            Texture2D tex = new Texture2D(2, 2);
+            if (tex.LoadImage(File.ReadAllBytes(file)))
             {
-                return Tex2D;
+                return tex;
             }
         }
 
