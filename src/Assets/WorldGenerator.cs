@@ -8,10 +8,10 @@ public class WorldGenerator
     {
         Map.init(width, height);
 
-        bool flag = false;
-        while (!flag)
+        bool done = false;
+        while (!done)
         {
-            flag = genStep();
+            done = genStep();
         }
     }
 
